@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PassCheckStatus : MonoBehaviour {
+
+	public Config.PassCheckType PassCheckType;
+}

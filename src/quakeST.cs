@@ -1,0 +1,58 @@
+/*
+ * Shakes the object named Chikei each frame by a sine offset divided by yureLV1, so a smaller
+ * yureLV1 gives a stronger shake. yure moves through three phases: at 0 the divisor falls from 400
+ * to 30 at 40 per second, at 1 it holds for ten seconds, and at 2 it climbs back at 60 per second
+ * before this object is destroyed.
+ */
+using UnityEngine;
+using UnityEngine.UI;
+
+public class quakeST : MonoBehaviour {
+
+    GameObject terrainST; 
+    public float yureLV1;
+    public float yureMAX;
+
+    public GameObject obj;
+    private float derailedStartTime;
+    private float viewTime;
+    public int yure;
+    float quakeX;
+
+    // Use this for initialization
+    void Start()
+    {
+        terrainST = GameObject.Find("Chikei");
+        quakeX = 0.0f;
+
+        yureLV1 = 400.0f;
+        yureMAX = 30.0f;
+
+        yure = 0;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+
+        if (yureLV1 > yureMAX && yure==0) { yureLV1 -= 1.0f * (40.0f * Time.deltaTime); }
+        else if (yure == 0) { yure = 1;
+            derailedStartTime = Time.timeSinceLevelLoad;
+        }
+
+        if (yureLV1 < 400.0f && yure==2) { yureLV1 += 1.0f * (60.0f * Time.deltaTime); }
+        else if (yure == 2) {  Destroy(gameObject);
+        }
+
+        if (Time.timeSinceLevelLoad - derailedStartTime >= 10.0f)
+        {
+             if (yure == 1)
+            { yure = 2;
+
+            }
+        }
+        quakeX = Mathf.Sin(Time.time * 15.0f) / yureLV1;
+        // Offsets add onto the current position each frame rather than onto a stored origin.
+        terrainST.transform.localPosition = new Vector3(terrainST.transform.localPosition.x + quakeX, terrainST.transform.localPosition.y, terrainST.transform.localPosition.z + quakeX/2.0f);
+    }
+}

@@ -31,6 +31,7 @@ public class Config : MonoBehaviour {
 		ComFront = 2,
 		ComRear = 3,
 		Hit = 4,
+		Player = Front, //自車の先頭
 	}
 
 	//停車時の振る舞い
@@ -43,7 +44,20 @@ public class Config : MonoBehaviour {
 	//出発時の振る舞い
 	public enum StationGimmickType {
 		Opposition = 0, //様子見
+		Default = Opposition,
 		Passing = 1,    //通過列車
+	}
+
+	//ゲームモード
+	public enum GameMode {
+		LEARNING = 2, //手動発車
+	}
+
+	//信号の色
+	public enum SignalName {
+		Forward = 1, //青
+		Caution = 2, //黄
+		Stop = 3,    //赤
 	}
 
 	//エントリーポイント設定チェック

@@ -34,7 +34,7 @@ public class GameController : MonoBehaviour {
     private float _quakeTime;
     private float _quakeLimitTime;
     private int _quakeProcess;
-    private AdMobShow _admov;
+    private AdMob _admov;
     private bool _noDriver;
     private int _skyCamId;
 
@@ -76,7 +76,7 @@ public class GameController : MonoBehaviour {
         _changeSoundBody = _trainSounds[0].GetComponent<ChangeSound>();
         _changeVoice = _trainSounds[1].GetComponent<ChangeSound>();
         _horn = _trainSounds[2].GetComponent<AudioSource>();
-        _admov = GameObject.Find("Ad").GetComponent<AdMobShow>();
+        _admov = GameObject.Find("Ad").GetComponent<AdMob>();
         _score = 0;
         _buttonActive = new bool[3];
 
@@ -362,7 +362,7 @@ public class GameController : MonoBehaviour {
       	_trainMain.DestroyJointGameOver();
         ChangeGameOverCamera();
         yield return new WaitForSeconds(5f);
-        _admov.removeBanner();
+        _admov.OnBannerClose();
         CheckShowMovie();
     }
 
@@ -395,7 +395,7 @@ public class GameController : MonoBehaviour {
     }
 
     public void OnClickMovie(){
-        _admov.showInterstitial();
+        _admov.GetComponent<MyV4VC>().PlayV4VCAd(_admov.GetComponent<MyV4VC>().ZoneId, false, false);
     }
 
     private void ChangeGameOverCamera()
@@ -584,13 +584,13 @@ public class GameController : MonoBehaviour {
 
     public void DoRetry(){
         Config.retry = true;
-        _admov.removeBanner();
+        _admov.OnBannerClose();
         var active = SceneManager.GetActiveScene().name;
         GetComponent<LoadingScene>().LoadByName(active);
     }
 
     public void MoveMenu(){
-        _admov.removeBanner();
+        _admov.OnBannerClose();
         GameObject.Find("LoadingScene").GetComponent<LoadingScene>().LoadByName("Menu");
     }
     

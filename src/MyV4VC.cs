@@ -10,6 +10,13 @@ public class MyV4VC : MonoBehaviour
 {
 	private GameController _gameCont;
 
+	//広告のゾーン
+	public string ZoneId = "YOUR_ADCOLONY_ZONE_ID";
+
+	void Start () {
+		Initialize();
+	}
+
 	public void Initialize()
 	{
 		///初期化を行います。zone_idsパラメーターは、新しい動画広告またはインセンティブ付きV4VC動画広告の再生が可能なゾーン情報です
@@ -26,7 +33,7 @@ public class MyV4VC : MonoBehaviour
 		
 		// The handlers are attached before Configure, so events raised once the SDK starts reach
 		// them.
-		AdColony.Configure("version:1.0,store:google", "YOUR_ADCOLONY_APP_ID", new string[]{"YOUR_ADCOLONY_ZONE_ID"});
+		AdColony.Configure("version:1.0,store:google", "YOUR_ADCOLONY_APP_ID", new string[]{ZoneId});
 	}
 	
 	public void PlayV4VCAd(string zoneID, bool prePopup, bool postPopup)

@@ -1,4 +1,6 @@
 using UnityEngine;
+using UnityEngine.UI;
+using System.Collections;
 
 public class TopMenu : MonoBehaviour {
 	public GameObject[] Canvas;
@@ -90,6 +92,7 @@ public class TopMenu : MonoBehaviour {
 	}
 	
 	void InitMissionList(){
+		_pageAllCnt = (Config.stageCnt + _missionCnt - 1) / _missionCnt;
 		UpdatePage();
 	}
 
@@ -116,6 +119,8 @@ public class TopMenu : MonoBehaviour {
 	public void OnPlay(int id){
 		SoundEffect();
 		int missionId = id + (_page - 1) * _missionCnt;
+		Config.stageId = missionId;
+		GameObject.Find("LoadingScene").GetComponent<LoadingScene>().LoadByName("Stage" + missionId);
 	}
 
 	public void OnClose(){
@@ -161,4 +166,16 @@ public class TopMenu : MonoBehaviour {
 		}
 	}
 
+	//ページのミッションを順に表示
+	IEnumerator ActiveList(){
+		int buffPage = _page;
+		for(int i = 1;i <= _missionCnt;i++){
+			int missionId = i + (_page - 1) * _missionCnt;
+			if(missionId > Config.stageCnt) yield break;
+			yield return new WaitForSeconds(0.3f);
+			if(buffPage != _page) yield break;
+			Canvas[2].transform.FindChild("Mission" + i).gameObject.SetActive(true);
+			Canvas[2].transform.FindChild("Mission" + i).GetComponent<RawImage>().texture = texture[missionId];
+		}
+	}
 }

@@ -181,7 +181,7 @@ public static class Scenes
 		GameObject canvas = Obj("Canvas");
 		canvas.tag = "Canvas";
 		ChangeTexture pictures = canvas.AddComponent<ChangeTexture>();
-		pictures.Texture = Textures(50, i => i < TextureNames.Length ? TextureNames[i] : i >= 45 ? "stage-title" + (i - 45) : "tex" + i);
+		pictures.Texture = Textures(52, i => i < TextureNames.Length ? TextureNames[i] : i >= 45 ? "stage-title" + (i - 45) : "tex" + i);
 		pictures.Images = new GameObject[20];
 		GameObject control = Obj("Control", canvas);
 		string[] buttons = { "CameraButton", "Accelerate", "Brake", "Back", "Horn", "PointLeft", "PointRight" };

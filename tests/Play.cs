@@ -1,0 +1,77 @@
+// Runs the game as the start does, on typed commands, from a clean state for each test.
+using System;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class Play : IDisposable
+{
+	protected readonly StringWriter Output = new StringWriter();
+	readonly string _prefs = Path.GetTempFileName();
+
+	protected Play()
+	{
+		foreach (FieldInfo f in typeof(Config).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+			if (!f.IsLiteral) f.SetValue(null, f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), ((Array)f.GetValue(null)).Length) : f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+		Host.output = Output;
+		Host.errors.Clear();
+		UnityEngine.Random.InitState(1);
+		PlayerPrefs.path = _prefs;
+		Scenes.Register();
+	}
+
+	public void Dispose()
+	{
+		File.Delete(_prefs);
+		Assert.Empty(Host.errors);
+	}
+
+	// A new run of the program on the same saved data.
+	protected void Restart() { PlayerPrefs.path = _prefs; }
+
+	protected static string Run(params string[] commands)
+	{
+		string reply = "";
+		foreach (string c in commands) reply = Program.Run(c) ?? reply;
+		return reply;
+	}
+
+	protected static string Screen() { return Program.Screen(); }
+
+	protected static Transform Car(int i) { return GameObject.FindWithTag("TrainRoot").transform.Find("Train" + i); }
+	protected static float Front { get { return Car(1).position.x + 5.5f; } }
+	protected static float Speed { get { return GameObject.FindWithTag("TrainRoot").GetComponent<TrainMain>().Speed; } }
+
+	// Stage1 until the train may leave the start station.
+	protected static void Depart(string stage = "Stage1") { Run("load " + stage, "wait 14"); }
+
+	// Drives at about `speed` km/h and brakes so the train's front stops near x.
+	protected static void DriveTo(float x, float speed = 40f)
+	{
+		Run("tap GameController PointerDownAccelate");
+		bool held = true;
+		for (int frame = 0; frame < 30000; frame++)
+		{
+			float v = Speed / 3.6f, stop = v * v / (2f * 20f / 3.6f);
+			if (held && Speed >= speed) { Run("tap GameController PointerUpAccelate"); held = false; }
+			if (Front + stop + 1f >= x) break;
+			Host.Step();
+		}
+		if (held) Run("tap GameController PointerUpAccelate");
+		Run("tap GameController PointerDownBrake");
+		while (Speed > 0f) Host.Step();
+		Run("tap GameController PointerUpBrake");
+	}
+
+	// Up to the point, choosing the player's route (1).
+	protected static void ThroughThePoint()
+	{
+		DriveTo(-905f);
+		Run("tap GameController ClickPointChange 1");
+	}
+
+	protected static bool Shows(string line) { return Screen().Contains(line); }
+}

@@ -46,7 +46,7 @@ public abstract class Play : IDisposable
 	protected static float Speed { get { return GameObject.FindWithTag("TrainRoot").GetComponent<TrainMain>().Speed; } }
 
 	// Stage1 until the train may leave the start station.
-	protected static void Depart(string stage = "Stage1") { Run("load " + stage, "wait 14"); }
+	protected static void Depart(string stage = "Stage1") { Run("load Menu", "wait 0.1", "load " + stage, "wait 14"); }
 
 	// Drives at about `speed` km/h and brakes so the train's front stops near x.
 	protected static void DriveTo(float x, float speed = 40f)
@@ -69,7 +69,7 @@ public abstract class Play : IDisposable
 	// Up to the point, choosing the player's route (1).
 	protected static void ThroughThePoint()
 	{
-		DriveTo(-905f);
+		DriveTo(-902f);
 		Run("tap GameController ClickPointChange 1");
 	}
 

@@ -72,6 +72,4 @@ public abstract class Play : IDisposable
 		DriveTo(-902f);
 		Run("tap GameController ClickPointChange 1");
 	}
-
-	protected static bool Shows(string line) { return Screen().Contains(line); }
 }

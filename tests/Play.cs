@@ -48,22 +48,44 @@ public abstract class Play : IDisposable
 	// Stage1 until the train may leave the start station.
 	protected static void Depart(string stage = "Stage1") { Run("load Menu", "wait 0.1", "load " + stage, "wait 14"); }
 
-	// Drives at about `speed` km/h and brakes so the train's front stops near x.
+	// Drives (or backs, for an x behind) at about `speed` km/h and brakes so the train's front stops near x.
 	protected static void DriveTo(float x, float speed = 40f)
 	{
-		Run("tap GameController PointerDownAccelate");
+		bool back = x < Front;
+		string lever = back ? "Back" : "Accelate";
+		Run("tap GameController PointerDown" + lever);
 		bool held = true;
 		for (int frame = 0; frame < 30000; frame++)
 		{
-			float v = Speed / 3.6f, stop = v * v / (2f * 20f / 3.6f);
-			if (held && Speed >= speed) { Run("tap GameController PointerUpAccelate"); held = false; }
-			if (Front + stop + 1f >= x) break;
+			float v = Speed / 3.6f, stop = v * v / (2f * 20f / 3.6f) + 1f;
+			if (held && Speed >= speed) { Run("tap GameController PointerUp" + lever); held = false; }
+			if (back ? Front - stop <= x : Front + stop >= x) break;
 			Host.Step();
 		}
-		if (held) Run("tap GameController PointerUpAccelate");
+		if (held) Run("tap GameController PointerUp" + lever);
 		Run("tap GameController PointerDownBrake");
 		while (Speed > 0f) Host.Step();
 		Run("tap GameController PointerUpBrake");
+	}
+
+	// A number shown at the path, or -1 when it isn't shown.
+	protected static int Number(string path)
+	{
+		foreach (string line in Screen().Split('\n'))
+			if (line.StartsWith(path + ": ")) return int.Parse(line.Substring(path.Length + 2));
+		return -1;
+	}
+
+	// Waits at the end station for the result; the score shown last before it.
+	protected static int ScoreBeforeTheResult()
+	{
+		int score = -1;
+		while (Number("Canvas/Result/ScorePanel/TotalScore") < 0)
+		{
+			if (Number("Canvas/Display/Score") >= 0) score = Number("Canvas/Display/Score");
+			Host.Step();
+		}
+		return score;
 	}
 
 	// Up to the point, choosing the player's route (1).

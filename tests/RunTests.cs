@@ -10,23 +10,27 @@ public class RunTests : Play
 	{
 		Depart();
 		ThroughThePoint();
-		DriveTo(-160f, 60f);
+		DriveTo(-160f, 80f);
 		Run("wait 4");
 		Assert.Contains("Ship/ShipTrain: train-on-ship", Screen());
 		Run("wait 15");
 		Assert.Equal(-57f, Car(1).position.x, 0);
 		Assert.DoesNotContain("ShipTrain", Screen());
-		DriveTo(60f);
-		Run("wait 6");
+		DriveTo(60f, 80f);
+		int score = ScoreBeforeTheResult();
+		// The cars left and, with the sky view kept all the way, a fifth more.
+		Assert.Equal(Mathf.RoundToInt((score + 5 * 100) * 1.2f), Number("Canvas/Result/ScorePanel/TotalScore"));
+		Run("wait 1");
+		Assert.Contains("Canvas/Result/ScorePanel/SkyBonus: sky-bonus", Screen());
 		Assert.Contains("Canvas/Result/ScorePanel/Record: new-record", Screen());
 		Assert.Contains("Canvas/Result/ScorePanel/LeftTrain: 5", Screen());
-		int best = Config.myBestScore[99];
-		Assert.True(best > 500);
+		int best = Number("Canvas/Result/ScorePanel/TotalScore");
+		Assert.Equal(best, PlayerPrefsX.GetIntArray("BestScore")[Config.stageId]);
 
 		Restart();
 		Config.read = false;
 		Run("load Menu", "wait 0.1");
-		Assert.Equal(best, Config.myBestScore[99]);
+		Assert.Equal(best, Config.myBestScore[Config.stageId]);
 	}
 
 	[Fact]

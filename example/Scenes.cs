@@ -246,6 +246,7 @@ public static class Scenes
 		MessageBox messageBox = box.AddComponent<MessageBox>();
 		messageBox.TextureId = 30;
 		messageBox.MessTime = 3f;
+		messageBox.Once = true;
 		Trigger("ArmMessage", box, -1220f).AddComponent<ActiveOnOff>().Active = true;
 
 		Crossing(-1150f);

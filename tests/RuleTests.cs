@@ -1,4 +1,6 @@
-// The rules the jobs rest on: digit splitting for the displays and saved arrays.
+// The rules the jobs rest on: digit splitting for the displays and saved arrays, message gating,
+// the crossing's and the relay camera's counting when the train backs, and the station that is overrun.
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -18,5 +20,67 @@ public class RuleTests : Play
 		Assert.Equal(new[] { 7, 0, 1200 }, PlayerPrefsX.GetIntArray("BestScore"));
 		Assert.Equal(new[] { 4, 4 }, PlayerPrefsX.GetIntArray("Missing", 4, 2));
 		Assert.Empty(PlayerPrefsX.GetIntArray("Missing"));
+	}
+
+	[Fact]
+	public void MessageBoxShowsOnlyOnce()
+	{
+		Depart();
+		DriveTo(-1197f);
+		Run("wait 3.5");
+		Assert.DoesNotContain("message-box", Screen());
+		// Back over the box and the trigger that arms it, and on again.
+		DriveTo(-1240f);
+		DriveTo(-1197f);
+		Assert.DoesNotContain("Message5", Screen());
+	}
+
+	[Fact]
+	public void CrossingArmsRiseWhenTheTrainBacksOutAndFallAgain()
+	{
+		Depart();
+		DriveTo(-1150f);
+		Assert.Contains("lamp-red", Screen());
+		DriveTo(-1175f);
+		Run("wait 3");
+		Assert.DoesNotContain("lamp-red", Screen());
+		DriveTo(-1145f);
+		Assert.Contains("lamp-red", Screen());
+		DriveTo(-1080f);
+		Run("wait 3");
+		Assert.DoesNotContain("lamp-red", Screen());
+	}
+
+	[Fact]
+	public void RelayCameraGoesBackWhenTheTrainBacksOver()
+	{
+		Depart();
+		DriveTo(-970f);
+		Assert.Contains("ChukeiCameras/RelayCam2", Screen());
+		DriveTo(-990f);
+		Assert.Contains("ChukeiCameras/RelayCam1: camera", Screen());
+		Assert.DoesNotContain("RelayCam2", Screen());
+	}
+
+	[Fact]
+	public void OverrunningAStopStationWarnsAndPaysNoBonus()
+	{
+		Depart();
+		ThroughThePoint();
+		Transform signal = GameObject.Find("Station1").transform.Find("StationCheck/Signal");
+		Assert.Equal(new[] { false, true, false, false }, Halos(signal));
+		DriveTo(-750f);
+		Assert.Contains("Station1/StationCheck/Signal: signal-off signal-red signal-off", Screen());
+		Assert.Equal(new[] { false, false, true, false }, Halos(signal));
+		Assert.Contains("Canvas/Message/Message5/Picture: message-stop-at-station", Screen());
+		DriveTo(-670f);
+		Assert.Contains("Canvas/Message/Message2: message-overrun", Screen());
+		Run("wait 8");
+		Assert.DoesNotContain("BonusScore", Screen());
+	}
+
+	static bool[] Halos(Transform signal)
+	{
+		return Enumerable.Range(1, 4).Select(i => signal.Find("Halo" + i).gameObject.activeSelf).ToArray();
 	}
 }

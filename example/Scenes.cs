@@ -283,7 +283,9 @@ public static class Scenes
 
 		Point(-880f);
 		Station("Station1", -700f, true, "中央駅", "Central", true);
-		Station("Station2", -450f, false, "北駅", "North", true);
+		// Station2 is passed the first time the train comes, and asks for a stop after that.
+		GameObject north = Station("Station2", -450f, false, "北駅", "North", true);
+		north.transform.Find("StationCheck").GetComponent<StationStatus>().StationStop = new[] { false, false, true };
 		Ship(train);
 		GameObject end = Station("EndStation", 60f, true, "終着駅", "Terminal", true);
 

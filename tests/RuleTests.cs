@@ -79,6 +79,20 @@ public class RuleTests : Play
 		Assert.DoesNotContain("BonusScore", Screen());
 	}
 
+	[Fact]
+	public void StationScheduleMovesOnAtEachArrival()
+	{
+		Depart();
+		ThroughThePoint();
+		DriveTo(-520f, 60f);
+		Assert.Contains("Station2/StationCheck/Signal: signal-off signal-green signal-off", Screen());
+		Assert.DoesNotContain("message-stop-at-station", Screen());
+		// Backing over the arrival point is the next arrival.
+		DriveTo(-540f);
+		Assert.Contains("Station2/StationCheck/Signal: signal-off signal-red signal-off", Screen());
+		Assert.Contains("Canvas/Message/Message5/Picture: message-stop-at-station", Screen());
+	}
+
 	static bool[] Halos(Transform signal)
 	{
 		return Enumerable.Range(1, 4).Select(i => signal.Find("Halo" + i).gameObject.activeSelf).ToArray();

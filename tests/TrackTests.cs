@@ -17,11 +17,12 @@ public class TrackTests : Play
 		Assert.Contains("Scenery/Lights: lights", Screen());
 		Assert.Contains("[sound] se-complete", Output.ToString());
 		Assert.DoesNotContain("lamp-red", Screen());
+		// Coasting: the press zone pushes as the first car's rear passes it.
 		Run("tap GameController PointerDownAccelate", "wait 1", "tap GameController PointerUpAccelate");
+		while (Front < -1025f) Host.Step();
 		float before = Speed;
-		DriveTo(-1000f, 20f);
-		Assert.True(Speed == 0f);
-		Assert.True(before < 20f);
+		while (Front < -1005f) Host.Step();
+		Assert.True(Speed > before + 5f);
 	}
 
 	[Fact]

@@ -1,5 +1,5 @@
 // The rules the jobs rest on: digit splitting for the displays and saved arrays, message gating,
-// the crossing's and the relay camera's counting when the train backs, and the station that is overrun.
+// the crossing's and the relay camera's counting when the train backs, the signals and schedule of stations.
 using System.Linq;
 using UnityEngine;
 using Xunit;

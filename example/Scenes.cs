@@ -237,7 +237,7 @@ public static class Scenes
 		Rail("RailA1", line, -1400f, -880f);
 		Rail("RailA2", line, -850f, -145f);
 		Rail("RailB", line, -115f, 150f);
-		GameObject start = Station("StartStation", -1300f, false, "始発駅", "Start", false);
+		GameObject start = Station("StartStation", -1300f, new[] { false, false }, "始発駅", "Start", false);
 		GameObject startPosition = At("StartTrainPosition", null, -1300f);
 		startPosition.transform.rotation = Quaternion.Euler(0, 90, 0);
 
@@ -282,12 +282,11 @@ public static class Scenes
 		opener.active = true;
 
 		Point(-880f);
-		Station("Station1", -700f, true, "中央駅", "Central", true);
+		Station("Station1", -700f, new[] { false, true }, "中央駅", "Central", true);
 		// Station2 is passed the first time the train comes, and asks for a stop after that.
-		GameObject north = Station("Station2", -450f, false, "北駅", "North", true);
-		north.transform.Find("StationCheck").GetComponent<StationStatus>().StationStop = new[] { false, false, true };
+		Station("Station2", -450f, new[] { false, false, true }, "北駅", "North", true);
 		Ship(train);
-		GameObject end = Station("EndStation", 60f, true, "終着駅", "Terminal", true);
+		GameObject end = Station("EndStation", 60f, new[] { false, true }, "終着駅", "Terminal", true);
 
 		SceneSetting setting = Obj("SceneSetting").AddComponent<SceneSetting>();
 		setting.tag = "SceneSetting";
@@ -386,12 +385,12 @@ public static class Scenes
 		return signal;
 	}
 
-	static GameObject Station(string name, float x, bool stop, string japanese, string english, bool arrival)
+	static GameObject Station(string name, float x, bool[] stops, string japanese, string english, bool arrival)
 	{
 		GameObject group = At(name, null, x);
 		GameObject station = At("StationCheck", group, x);
 		StationStatus status = station.AddComponent<StationStatus>();
-		status.StationStop = new[] { false, stop };
+		status.StationStop = stops;
 		status.BonusScore = new[] { 0, 300, 500 };
 		status.StationCheck = Trigger("StationCheck", station, x, 40f);
 		status.StationCheck.AddComponent<StationCheck>();

@@ -82,7 +82,8 @@ public abstract class Play : IDisposable
 		int score = -1;
 		while (Number("Canvas/Result/ScorePanel/TotalScore") < 0)
 		{
-			if (Number("Canvas/Display/Score") >= 0) score = Number("Canvas/Display/Score");
+			int shown = Number("Canvas/Display/Score");
+			if (shown >= 0) score = shown;
 			Host.Step();
 		}
 		return score;

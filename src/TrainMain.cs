@@ -29,7 +29,7 @@ public class TrainMain : MonoBehaviour {
 	//最高速度(km/h)
 	public float MaxSpeed = 80f;
 
-	//加速・減速・後退の最高速度(km/h)
+	//加速・減速(km/h毎秒)と後退の最高速度(km/h)
 	const float Accel = 10f;
 	const float Decel = 20f;
 	const float BackMax = 20f;

@@ -263,8 +263,8 @@ public class GameController : MonoBehaviour {
         }
 
         yield return new WaitForSeconds(0.02f);
-        _score--;
-        if (_score >= 0){
+        if (_score > 0){
+            _score--;
             _scoreApp.SujiSTS(_score);
             StartCoroutine(CountScore());
         }

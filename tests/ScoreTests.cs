@@ -30,7 +30,7 @@ public class ScoreTests : Play
 	}
 
 	[Fact]
-	public void CameraChangeLosesTheSkyBonusAndAHigherBestStays()
+	public void ScoreStopsAtZeroAndCameraChangeLosesTheSkyBonusAndAHigherBestStays()
 	{
 		PlayerPrefs.SetInt("FirstFlg", 1);
 		PlayerPrefs.SetInt("CrashCnt", 3);
@@ -44,10 +44,11 @@ public class ScoreTests : Play
 		Run("tap GameController ClickCameraChange", "tap GameController ClickCameraChange");
 		ThroughThePoint();
 		DriveTo(-160f, 80f);
-		Run("wait 19");
+		// Waits on the ship and after it until the score has run out: the result is the cars' bonus alone.
+		Run("wait 130");
 		DriveTo(60f, 80f);
-		int score = ScoreBeforeTheResult();
-		Assert.Equal(score + 5 * 100, Number("Canvas/Result/ScorePanel/TotalScore"));
+		Assert.Equal(0, ScoreBeforeTheResult());
+		Assert.Equal(5 * 100, Number("Canvas/Result/ScorePanel/TotalScore"));
 		Run("wait 1");
 		Assert.DoesNotContain("SkyBonus", Screen());
 		Assert.DoesNotContain("Record", Screen());

@@ -68,8 +68,9 @@ public static class Program
 		s.WriteLine("scene " + SceneManager.GetActiveScene().name);
 		foreach (GameObject go in Host.objects.ToList())
 		{
-			if (!go.activeInHierarchy || (go.transform.parent && go.transform.parent.GetComponent<SujiApp>())) continue;
+			if (!go.activeInHierarchy || (go.transform.parent && (go.transform.parent.GetComponent<SujiApp>() || go.transform.parent.GetComponent<TimeApp>()))) continue;
 			if (go.GetComponent<SujiApp>() is SujiApp suji) s.WriteLine(Path(go) + ": " + Number(suji));
+			else if (go.GetComponent<TimeApp>() is TimeApp time) s.WriteLine(Path(go) + ": " + string.Concat(Enumerable.Range(1, 6).Reverse().Select(i => time.TimeArr[i].GetComponent<RawImage>().texture.name)));
 			else if (go.GetComponent<RawImage>() is RawImage image) s.WriteLine(Path(go) + ": " + (image.texture ? image.texture.name : "-"));
 			if (go.GetComponent<TextMesh>() is TextMesh text) s.WriteLine(Path(go) + ": " + text.text);
 			if (go.GetComponent<Camera>()) s.WriteLine(Path(go) + ": camera at " + go.transform.position);

@@ -20,8 +20,8 @@ public static class Scenes
 		Physics.IgnoreLayerCollision(BodyLayer, 0);
 		SceneManager.AddScene("Menu", Menu);
 		SceneManager.AddScene("Top", Top);
-		SceneManager.AddScene("Stage1", () => Stage(false, true));
-		SceneManager.AddScene("Stage2", () => Stage(true, false));
+		SceneManager.AddScene("Stage1", () => Stage(1));
+		SceneManager.AddScene("Stage2", () => Stage(2));
 	}
 
 	// ---- building blocks
@@ -175,7 +175,8 @@ public static class Scenes
 		"car-tail", "car-tail-lost", "message-gimmick-opposition", "message-gimmick-passing", "check-stop", "check-gimmick",
 		"accelerate-off", "back-off", "message-box", "tex31", "tex32", "tex33", "message-earthquake" };
 
-	static void Stage(bool traceCamera, bool earthQuake)
+	// Stage1 has the earthquake; Stage2 has the trace camera as its sky view and a stretch without rails.
+	static void Stage(int number)
 	{
 		// Canvas
 		GameObject canvas = Obj("Canvas");
@@ -192,6 +193,7 @@ public static class Scenes
 		GameObject[] messages = notes.Select((n, i) => Image("Message" + i, message, n, false)).ToArray();
 		pictures.Images[1] = messages[0];
 		pictures.Images[0] = Image("Picture", messages[5], null);
+		Image("CloseBox", messages[5], "button-close").AddComponent<ActiveOff>();
 		GameObject result = Obj("Result", canvas);
 		GameObject panel = Obj("ScorePanel", result);
 		Image("SkyBonus", panel, "sky-bonus");
@@ -208,6 +210,9 @@ public static class Scenes
 		Suji("Score", display, 5);
 		Suji("Speed", display, 3);
 		for (int i = 1; i <= 5; i++) pictures.Images[i + 8] = Image("Car" + i, display, null);
+		TimeApp time = Obj("Time", display).AddComponent<TimeApp>();
+		time.TimeArr = Enumerable.Range(0, 7).Select(i => i == 0 ? null : Image("Digit" + i, time.gameObject, "0")).ToArray();
+		time.GuiTime = Textures(10, i => i.ToString());
 		Suji("BonusScore", Obj("BonusBoard", canvas), 4);
 		Image("StartSign", Obj("Start", canvas), "start");
 		GameObject ready = Obj("Ready", canvas);
@@ -235,7 +240,14 @@ public static class Scenes
 		GameObject train = Train("TrainRoot", -1300f, Z, 5, true);
 		GameObject line = Obj("Line");
 		Rail("RailA1", line, -1400f, -880f);
-		Rail("RailA2", line, -850f, -145f);
+		if (number == 2)
+		{
+			// The break-extend zone lets the train cross the 20 m without rails after it.
+			Rail("RailA2", line, -850f, -300f);
+			Rail("RailA3", line, -280f, -145f);
+			Trigger("ExtendBreak", line, -320f, 4f).AddComponent<ExtendBreakTrain>().ExtendTime = 10f;
+		}
+		else Rail("RailA2", line, -850f, -145f);
 		Rail("RailB", line, -115f, 150f);
 		GameObject start = Station("StartStation", -1300f, new[] { false, false }, "始発駅", "Start", false);
 		GameObject startPosition = At("StartTrainPosition", null, -1300f);
@@ -271,6 +283,7 @@ public static class Scenes
 			chukei.Cams[i].transform.LookAt(new Vector3(spots[i], Y, Z));
 			if (i > 1) chukei.Cams[i].SetActive(false);
 		}
+		chukei.Cams[3].AddComponent<TraceCamera>().target = train.transform.Find("Train1").gameObject;
 		RelayCheck(-980f, relay, 2);
 		RelayCheck(-380f, relay, 3);
 		TraceCam trace = Trigger("TraceCam", line, -950f, 4f).AddComponent<TraceCam>();
@@ -282,6 +295,15 @@ public static class Scenes
 		opener.active = true;
 
 		Point(-880f);
+		// A crossing with ComTrain1's line: the section markers show which line a train crossed last.
+		GameObject cross = At("CrossPoint", null, -800f);
+		GameObject[] sections = { null, Shape("Kugiri1", cross, "section-1", false), Shape("Kugiri2", cross, "section-2") };
+		for (int i = 1; i <= 2; i++)
+		{
+			CrossPoint crossing = Trigger("Cross" + i, cross, -800f, 2f, i == 1 ? Z : Z + 8f).AddComponent<CrossPoint>();
+			crossing.Id = i;
+			crossing.Kugiri = sections;
+		}
 		Station("Station1", -700f, new[] { false, true }, "中央駅", "Central", true);
 		// Station2 is passed the first time the train comes, and asks for a stop after that.
 		Station("Station2", -450f, new[] { false, false, true }, "北駅", "North", true);
@@ -294,12 +316,12 @@ public static class Scenes
 		setting.BonusTrainLeft = 100;
 		setting.StartStation = start;
 		setting.EndStation = end;
-		setting.EarthQuake = earthQuake;
+		setting.EarthQuake = number == 1;
 		setting.ReadyCamSpeed = 30f;
 		setting.ReadyCamPos = new Vector3(15f, 8f, 0f);
 		setting.StartTrainPosition = startPosition;
 		setting.BonusScore = new[] { 0, 300, 500 };
-		setting.TraceCamera = traceCamera;
+		setting.TraceCamera = number == 2;
 	}
 
 	// A train along +x: cars Train1.. with their markers, break checks and couplings.
@@ -369,6 +391,9 @@ public static class Scenes
 		main.CameraTrace = At("CameraTrace", root, x + 20f, Y + 10f, z - 20f);
 		main.CameraTrace.AddComponent<Camera>();
 		main.CameraTrace.AddComponent<TuibiCamTrain>().Target = train1;
+		GameObject wheel = Shape("Wheel", train1, "wheel");
+		wheel.AddComponent<Rigidbody>();
+		wheel.AddComponent<Drive_Wheel>();
 		Buhin parts = root.transform.Find("Train1/Front").gameObject.AddComponent<Buhin>();
 		parts.Train1 = train1;
 		parts.Cam = main.CameraTrace;

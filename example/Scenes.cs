@@ -76,6 +76,14 @@ public static class Scenes
 		return rail;
 	}
 
+	// A point's rail, shown so that `screen` tells which way the point lies.
+	static GameObject PointRail(string name, GameObject parent, float from, float to, float z)
+	{
+		GameObject rail = Rail(name, parent, from, to, z);
+		rail.AddComponent<Renderer>().material = new Material("rail");
+		return rail;
+	}
+
 	static Texture2D[] Textures(int count, System.Func<int, string> name)
 	{
 		return Enumerable.Range(0, count).Select(i => new Texture2D(name(i))).ToArray();
@@ -223,7 +231,8 @@ public static class Scenes
 		GameObject game = Obj("GameController");
 		game.tag = "GameController";
 		GameController controller = game.AddComponent<GameController>();
-		controller.StageObj = new GameObject[0];
+		// Stages 0 and 3-6 play Stage1's scene; stage 3 shows its own pieces.
+		controller.StageObj = number == 1 ? new[] { Stage3() } : new GameObject[0];
 		controller.Messages = messages;
 		controller.ColorMat = new[] { "signal-off", "signal-green", "signal-yellow", "signal-red" }.Select(n => new Material(n)).ToArray();
 		controller.EarthQuake = Host.MakePrefab(Obj("EarthQuake"));
@@ -538,5 +547,124 @@ public static class Scenes
 		spray.AddComponent<ParticleEmitter>();
 		spray.AddComponent<Particls1>();
 		Box(At("Splash", null, -150f, 206f, Z + 9f), 8f, 6f, 6f, true).AddComponent<SPlash>().SPRA = spray;
+	}
+
+	// ---- Stage 3's pieces (the group "Stage3", shown when stage 3 is played from the menu): a merging
+	// point, a gimmick station of each kind, a point with reverse checks and a switch before it. Their
+	// computer trains stay top-level, as the points read a train's root, and hidden until the
+	// group's checkpoint after the start shows them.
+	static GameObject Stage3()
+	{
+		GameObject group = Obj("Stage3");
+		ActiveObj trains = Obj("ComTrains", group).AddComponent<ActiveObj>();
+		trains.ActObjs = new[] { null, MergePoint(group, -840f), Gimmick(group, "Station3", -590f, Config.StationGimmickType.Passing, "西駅", "West"),
+			ReversePoint(group, -370f), Gimmick(group, "Station4", -230f, Config.StationGimmickType.Opposition, "東駅", "East") };
+		ActiveObjOnOff show = Trigger("ShowComTrains", trains.gameObject, -1250f).AddComponent<ActiveObjOnOff>();
+		show.Id = 2;
+		show.Active = trains.ActObjs.Select(t => t != null).ToArray();
+		foreach (GameObject t in trains.ActObjs) if (t) t.SetActive(false);
+		group.SetActive(false);
+		return group;
+	}
+
+	// A computer train waiting on its line (route 2) at 30 km/h.
+	static GameObject ComTrain(string name, float x, float z)
+	{
+		GameObject com = Train(name, x, z, 2, false);
+		TrainMain main = com.GetComponent<TrainMain>();
+		main.Route = 2;
+		main.MaxSpeed = 30f;
+		return com;
+	}
+
+	// The main line (1) and a side line (2) merge past x + 50. The first train in turns the other line's
+	// signal red; ComTrain2, started as the player passes x - 30, is held on the side line while the
+	// player is between, and its front ends its run at x + 110.
+	static GameObject MergePoint(GameObject group, float x)
+	{
+		float comZ = Z - 8f;
+		GameObject point = At("Point2", group, x);
+		PointChange change = point.AddComponent<PointChange>();
+		change.SelectPointId = 2;
+		change.PointGd = new[] { null, PointRail("GDpoint01", point, x + 10f, x + 30f, Z), PointRail("GDpoint02", point, x + 10f, x + 30f, comZ) };
+		change.Signals = new[] { null, Signal("Signal1", point, x - 2f), Signal("Signal2", point, x - 12f, comZ - 3f) };
+		change.DefaultSignals = new[] { 0, 1, 1 };
+		change.DefaultRoute = 1;
+		Trigger("EnterMain", point, x + 4f).AddComponent<ColMixPoint>().ColMode = 1;
+		Trigger("EnterSide", point, x - 10f, 2f, comZ).AddComponent<ColMixPoint>().ColMode = 2;
+		Trigger("Merged", point, x + 50f, 2f, Z - 4f, 12f).AddComponent<ColMixPoint>().ColMode = 3;
+		Rail("SideRail1", point, x - 120f, x + 10f, comZ);
+		Rail("SideRail2", point, x + 30f, x + 150f, comZ);
+		GameObject com = ComTrain("ComTrain2", x - 60f, comZ);
+		Trigger("StartComTrain", com, x - 30f).AddComponent<StartComTrain>();
+		Trigger("DestroyComTrain", At("LineEnd", com, x + 110f), x + 110f, 2f, comZ).AddComponent<DestroyComTrain>();
+		return com;
+	}
+
+	// A gimmick station: stopping there releases ComTrain2 on the line beside it, and the station asks
+	// for the normal stop once that train has come in (Opposition: its front at ColMode 1 holds it) or
+	// gone by (Passing: its last car at ColMode 2, which removes it 5 s later).
+	static GameObject Gimmick(GameObject group, string name, float x, Config.StationGimmickType type, string japanese, string english)
+	{
+		float comZ = Z - 16f;
+		bool opposition = type == Config.StationGimmickType.Opposition;
+		GameObject holder = At(type + "Gimmick", group, x);
+		StationGimmick gimmick = holder.AddComponent<StationGimmick>();
+		gimmick.GimmType = type;
+		GameObject station = Station(name, x, new[] { false, true }, japanese, english, true);
+		station.transform.parent = holder.transform;
+		StationStatus status = station.transform.Find("StationCheck").GetComponent<StationStatus>();
+		status.StationGimmick = true;
+		gimmick.StationCheck = status.StationCheck;
+		gimmick.Signal = Signal("GimmickSignal", holder, x - 60f, comZ - 3f);
+		gimmick.PointSelect = new[] { null, Shape("PointSelect1", holder, "point-select-on", false), Shape("PointSelect2", holder, "point-select-off") };
+		gimmick.PointMix1 = new[] { null, Shape("PointMix1", holder, "point-mix-straight"), Shape("PointMix2", holder, "point-mix-cross", false) };
+		Rail("ComRail", holder, x - 80f, x + 150f, comZ);
+		Trigger(opposition ? "ComArrival" : "ComPassed", holder, opposition ? x - 20f : x + 70f, 2f, comZ).AddComponent<StationGimmickCol>().ColMode = opposition ? 1 : 2;
+		gimmick.ComTrain = ComTrain("ComTrain2", opposition ? x - 70f : x - 10f, comZ);
+		return gimmick.ComTrain;
+	}
+
+	// A point that the player passes over reverse checks (RevPoint Id 1 then 2: first a fixed route,
+	// then the route choice), and that ComTrain1, started as the player passes x - 50, switches to its
+	// route on the side line when the player isn't on it; after it, ComTrain1's last car puts the point
+	// back. A switch point (ColSelectPoint ColMode 0) before it sets ComTrain1's way over a gap.
+	static GameObject ReversePoint(GameObject group, float x)
+	{
+		float comZ = Z - 8f;
+		GameObject point = At("Point3", group, x);
+		PointChange change = point.AddComponent<PointChange>();
+		change.SelectPointId = 3;
+		change.PointGd = new[] { null, PointRail("GDpoint01", point, x + 25f, x + 40f, Z), PointRail("GDpoint02", point, x + 25f, x + 40f, comZ) };
+		change.Signals = new[] { null, Signal("Signal1", point, x - 8f), Signal("Signal2", point, x - 8f, comZ - 3f) };
+		change.DefaultSignals = new[] { 0, 1, 3 };
+		change.DefaultRoute = 2;
+		int[] ids = { 1, 2, 1, 2 }, routes = { 1, 1, 0, 0 };
+		for (int i = 0; i < 4; i++)
+		{
+			RevPoint rev = Trigger("Rev" + (i + 1), point, x - 4f + 4f * i).AddComponent<RevPoint>();
+			rev.Id = ids[i];
+			rev.PointId = routes[i];
+		}
+		Trigger("SelectRoute", point, x + 12f).AddComponent<ColSelectPoint>().ColMode = 1;
+		Trigger("ReleaseSelect", point, x + 24f).AddComponent<ColSelectPoint>().ColMode = 2;
+		Trigger("Range", point, x + 42.5f, 55f, Z - 4f, 12f).AddComponent<EnterRange>();
+		Trigger("ComEnter", point, x + 13f, 2f, comZ).AddComponent<RevPoint>().Id = 1;
+		Trigger("ComPassed", point, x + 60f, 2f, comZ).AddComponent<ColCompassPoint>().ColMode = 1;
+		Trigger("ComLineEnd", point, x + 110f, 2f, comZ).AddComponent<ColCompassPoint>().ColMode = 4;
+		Rail("SideRail1", point, x - 300f, x - 60f, comZ);
+		Rail("SideRail2", point, x - 45f, x + 25f, comZ);
+		Rail("SideRail3", point, x + 40f, x + 130f, comZ);
+
+		GameObject switchPoint = At("Point4", group, x - 60f);
+		PointChange switching = switchPoint.AddComponent<PointChange>();
+		switching.SelectPointId = 4;
+		switching.PointGd = new[] { null, PointRail("GDpoint01", switchPoint, x - 60f, x - 45f, comZ - 4f), PointRail("GDpoint02", switchPoint, x - 60f, x - 45f, comZ) };
+		switching.DefaultSignals = new int[0];
+		Trigger("SwitchToSide", switchPoint, x - 70f, 2f, comZ).AddComponent<ColSelectPoint>().ColMode = 0;
+
+		GameObject com = ComTrain("ComTrain1", x - 260f, comZ);
+		Trigger("StartComTrain", com, x - 50f).AddComponent<StartComTrain>();
+		return com;
 	}
 }

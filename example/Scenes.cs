@@ -619,7 +619,19 @@ public static class Scenes
 		gimmick.Signal = Signal("GimmickSignal", holder, x - 60f, comZ - 3f);
 		gimmick.PointSelect = new[] { null, Shape("PointSelect1", holder, "point-select-on", false), Shape("PointSelect2", holder, "point-select-off") };
 		gimmick.PointMix1 = new[] { null, Shape("PointMix1", holder, "point-mix-straight"), Shape("PointMix2", holder, "point-mix-cross", false) };
-		Rail("ComRail", holder, x - 80f, x + 150f, comZ);
+		if (opposition)
+		{
+			// ComTrain2 comes to the platform over a point that it switches to its line (RevPoint).
+			Rail("ComRail1", holder, x - 100f, x - 55f, comZ);
+			Rail("ComRail2", holder, x - 45f, x + 150f, comZ);
+			GameObject point = At("Point5", holder, x - 50f);
+			PointChange change = point.AddComponent<PointChange>();
+			change.SelectPointId = 5;
+			change.PointGd = new[] { null, PointRail("GDpoint01", point, x - 55f, x - 45f, comZ - 4f), PointRail("GDpoint02", point, x - 55f, x - 45f, comZ) };
+			change.DefaultSignals = new int[0];
+			Trigger("ComEnter", point, x - 60f, 2f, comZ).AddComponent<RevPoint>().Id = 1;
+		}
+		else Rail("ComRail", holder, x - 80f, x + 150f, comZ);
 		Trigger(opposition ? "ComArrival" : "ComPassed", holder, opposition ? x - 20f : x + 70f, 2f, comZ).AddComponent<StationGimmickCol>().ColMode = opposition ? 1 : 2;
 		gimmick.ComTrain = ComTrain("ComTrain2", opposition ? x - 70f : x - 10f, comZ);
 		return gimmick.ComTrain;

@@ -102,7 +102,10 @@ public class Stage3Tests : Play
 		Assert.Contains("Stage3/OppositionGimmick/PointSelect1: point-select-on", Screen());
 		Assert.DoesNotContain("OppositionGimmick/PointSelect2", Screen());
 		// ComTrain2 comes in and is held beside the platform; 2 s later the stop counts as a normal one.
+		// It switches the point on its way to its route, recorded as the one it came by.
 		while (!Screen().Contains("OppositionGimmick/PointMix2")) Host.Step();
+		Assert.Equal(2, Config.com2EnterPointId[5]);
+		Assert.Contains("Stage3/OppositionGimmick/Point5/GDpoint02: rail", Screen());
 		Assert.DoesNotContain("OppositionGimmick/PointMix1", Screen());
 		Run("wait 2.1");
 		Assert.Contains("Canvas/Message/Message0: check-stop", Screen());

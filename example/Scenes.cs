@@ -552,7 +552,7 @@ public static class Scenes
 	// ---- Stage 3's pieces (the group "Stage3", shown when stage 3 is played from the menu): a merging
 	// point, a gimmick station of each kind, a point with reverse checks and a switch before it. Their
 	// computer trains stay top-level, as the points read a train's root, and hidden until the
-	// group's checkpoint after the start shows them.
+	// group's checkpoint at -1250 shows them.
 	static GameObject Stage3()
 	{
 		GameObject group = Obj("Stage3");
@@ -579,7 +579,7 @@ public static class Scenes
 
 	// The main line (1) and a side line (2) merge past x + 50. The first train in turns the other line's
 	// signal red; ComTrain2, started as the player passes x - 30, is held on the side line while the
-	// player is between, and its front ends its run at x + 110.
+	// player is between; its front ends its run at x + 110 (DestroyComTrain removes the train holding it).
 	static GameObject MergePoint(GameObject group, float x)
 	{
 		float comZ = Z - 8f;

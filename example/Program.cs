@@ -73,7 +73,7 @@ public static class Program
 			else if (go.GetComponent<TimeApp>() is TimeApp time) s.WriteLine(Path(go) + ": " + string.Concat(Enumerable.Range(1, 6).Reverse().Select(i => time.TimeArr[i].GetComponent<RawImage>().texture.name)));
 			else if (go.GetComponent<RawImage>() is RawImage image) s.WriteLine(Path(go) + ": " + (image.texture ? image.texture.name : "-"));
 			if (go.GetComponent<TextMesh>() is TextMesh text) s.WriteLine(Path(go) + ": " + text.text);
-			if (go.GetComponent<TrainMain>() && go.transform.Find("Train1")) s.WriteLine(Path(go) + ": train at " + go.transform.Find("Train1").position);
+			if (go.GetComponent<TrainMain>() && go.transform.Find("Train1") is Transform car && car) s.WriteLine(Path(go) + ": train at " + car.position);
 			if (go.GetComponent<Camera>()) s.WriteLine(Path(go) + ": camera at " + go.transform.position);
 			if (go.GetComponent<SignalStatus>()) s.WriteLine(Path(go) + ": " + string.Join(" ", Enumerable.Range(1, 3).Select(i => go.transform.Find("SIGNAL" + i).GetComponent<Renderer>().material.name)));
 			else if (go.GetComponent<Renderer>() is Renderer shape && !go.transform.parent.GetComponent<SignalStatus>()) s.WriteLine(Path(go) + ": " + shape.material.name);

@@ -84,6 +84,18 @@ public static class Scenes
 		return rail;
 	}
 
+	// A point with its rails over from..to for route 1 (at z1) and route 2 (at z2); signals, if any, are
+	// given after.
+	static PointChange RoutePoint(string name, GameObject parent, float x, int id, float from, float to, float z1, float z2)
+	{
+		GameObject point = At(name, parent, x);
+		PointChange change = point.AddComponent<PointChange>();
+		change.SelectPointId = id;
+		change.PointGd = new[] { null, PointRail("GDpoint01", point, from, to, z1), PointRail("GDpoint02", point, from, to, z2) };
+		change.DefaultSignals = new int[0];
+		return change;
+	}
+
 	static Texture2D[] Textures(int count, System.Func<int, string> name)
 	{
 		return Enumerable.Range(0, count).Select(i => new Texture2D(name(i))).ToArray();
@@ -583,10 +595,8 @@ public static class Scenes
 	static GameObject MergePoint(GameObject group, float x)
 	{
 		float comZ = Z - 8f;
-		GameObject point = At("Point2", group, x);
-		PointChange change = point.AddComponent<PointChange>();
-		change.SelectPointId = 2;
-		change.PointGd = new[] { null, PointRail("GDpoint01", point, x + 10f, x + 30f, Z), PointRail("GDpoint02", point, x + 10f, x + 30f, comZ) };
+		PointChange change = RoutePoint("Point2", group, x, 2, x + 10f, x + 30f, Z, comZ);
+		GameObject point = change.gameObject;
 		change.Signals = new[] { null, Signal("Signal1", point, x - 2f), Signal("Signal2", point, x - 12f, comZ - 3f) };
 		change.DefaultSignals = new[] { 0, 1, 1 };
 		change.DefaultRoute = 1;
@@ -624,11 +634,7 @@ public static class Scenes
 			// ComTrain2 comes to the platform over a point that it switches to its line (RevPoint).
 			Rail("ComRail1", holder, x - 100f, x - 55f, comZ);
 			Rail("ComRail2", holder, x - 45f, x + 150f, comZ);
-			GameObject point = At("Point5", holder, x - 50f);
-			PointChange change = point.AddComponent<PointChange>();
-			change.SelectPointId = 5;
-			change.PointGd = new[] { null, PointRail("GDpoint01", point, x - 55f, x - 45f, comZ - 4f), PointRail("GDpoint02", point, x - 55f, x - 45f, comZ) };
-			change.DefaultSignals = new int[0];
+			GameObject point = RoutePoint("Point5", holder, x - 50f, 5, x - 55f, x - 45f, comZ - 4f, comZ).gameObject;
 			Trigger("ComEnter", point, x - 60f, 2f, comZ).AddComponent<RevPoint>().Id = 1;
 		}
 		else Rail("ComRail", holder, x - 80f, x + 150f, comZ);
@@ -644,10 +650,8 @@ public static class Scenes
 	static GameObject ReversePoint(GameObject group, float x)
 	{
 		float comZ = Z - 8f;
-		GameObject point = At("Point3", group, x);
-		PointChange change = point.AddComponent<PointChange>();
-		change.SelectPointId = 3;
-		change.PointGd = new[] { null, PointRail("GDpoint01", point, x + 25f, x + 40f, Z), PointRail("GDpoint02", point, x + 25f, x + 40f, comZ) };
+		PointChange change = RoutePoint("Point3", group, x, 3, x + 25f, x + 40f, Z, comZ);
+		GameObject point = change.gameObject;
 		change.Signals = new[] { null, Signal("Signal1", point, x - 8f), Signal("Signal2", point, x - 8f, comZ - 3f) };
 		change.DefaultSignals = new[] { 0, 1, 3 };
 		change.DefaultRoute = 2;
@@ -668,11 +672,7 @@ public static class Scenes
 		Rail("SideRail2", point, x - 45f, x + 25f, comZ);
 		Rail("SideRail3", point, x + 40f, x + 130f, comZ);
 
-		GameObject switchPoint = At("Point4", group, x - 60f);
-		PointChange switching = switchPoint.AddComponent<PointChange>();
-		switching.SelectPointId = 4;
-		switching.PointGd = new[] { null, PointRail("GDpoint01", switchPoint, x - 60f, x - 45f, comZ - 4f), PointRail("GDpoint02", switchPoint, x - 60f, x - 45f, comZ) };
-		switching.DefaultSignals = new int[0];
+		GameObject switchPoint = RoutePoint("Point4", group, x - 60f, 4, x - 60f, x - 45f, comZ - 4f, comZ).gameObject;
 		Trigger("SwitchToSide", switchPoint, x - 70f, 2f, comZ).AddComponent<ColSelectPoint>().ColMode = 0;
 
 		GameObject com = ComTrain("ComTrain1", x - 260f, comZ);

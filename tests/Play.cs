@@ -68,12 +68,19 @@ public abstract class Play : IDisposable
 		Run("tap GameController PointerUpBrake");
 	}
 
+	// What is shown at the path, or null when it isn't shown.
+	protected static string Shown(string path)
+	{
+		foreach (string line in Screen().Split('\n'))
+			if (line.StartsWith(path + ": ")) return line.Substring(path.Length + 2);
+		return null;
+	}
+
 	// A number shown at the path, or -1 when it isn't shown.
 	protected static int Number(string path)
 	{
-		foreach (string line in Screen().Split('\n'))
-			if (line.StartsWith(path + ": ")) return int.Parse(line.Substring(path.Length + 2));
-		return -1;
+		string shown = Shown(path);
+		return shown == null ? -1 : int.Parse(shown);
 	}
 
 	// Waits at the end station for the result; the score shown last before it.

@@ -13,7 +13,6 @@ public class Stage3Tests : Play
 	static GameObject Com(int i) { return GameObject.Find("ComTrains").GetComponent<ActiveObj>().ActObjs[i]; }
 	static float ComX(int i) { return Com(i).transform.Find("Train1").position.x; }
 
-	static string Signal(string path) { foreach (string line in Screen().Split('\n')) if (line.StartsWith(path + ": ")) return line.Substring(path.Length + 2); return null; }
 	const string Green = "signal-off signal-green signal-off", Red = "signal-off signal-red signal-off";
 
 	[Fact]
@@ -35,21 +34,21 @@ public class Stage3Tests : Play
 		ThroughThePoint();
 		DriveTo(-820f);
 		// The player came in first on the main line: the side line's signal is red.
-		Assert.Equal(Red, Signal("Stage3/Point2/Signal2"));
-		Assert.Equal(Green, Signal("Stage3/Point2/Signal1"));
+		Assert.Equal(Red, Shown("Stage3/Point2/Signal2"));
+		Assert.Equal(Green, Shown("Stage3/Point2/Signal1"));
 		Run("wait 12");
 		float held = ComX(Merging);
 		Run("wait 3");
 		Assert.Equal(held, ComX(Merging), 1);
 		Assert.True(held < -845f);
 		DriveTo(-700f);
-		Assert.Equal(Red, Signal("Stage3/Point2/Signal1"));
-		Assert.Equal(Green, Signal("Stage3/Point2/Signal2"));
+		Assert.Equal(Red, Shown("Stage3/Point2/Signal1"));
+		Assert.Equal(Green, Shown("Stage3/Point2/Signal2"));
 		Assert.Contains("Stage3/Point2/GDpoint02: rail", Screen());
 		Run("wait 10");
 		Assert.True(ComX(Merging) > -790f);
-		Assert.Equal(Green, Signal("Stage3/Point2/Signal1"));
-		Assert.Equal(Green, Signal("Stage3/Point2/Signal2"));
+		Assert.Equal(Green, Shown("Stage3/Point2/Signal1"));
+		Assert.Equal(Green, Shown("Stage3/Point2/Signal2"));
 		Assert.Contains("Stage3/Point2/GDpoint01: rail", Screen());
 	}
 
@@ -61,17 +60,17 @@ public class Stage3Tests : Play
 		DriveTo(-855f);
 		Run("wait 10");
 		// The computer train came in first on the side line: the main line's signal is red and it runs on.
-		Assert.Equal(Red, Signal("Stage3/Point2/Signal1"));
+		Assert.Equal(Red, Shown("Stage3/Point2/Signal1"));
 		Assert.Contains("Stage3/Point2/GDpoint02: rail", Screen());
 		Assert.True(ComX(Merging) > -840f);
 		DriveTo(-820f);
 		Run("wait 6");
 		// Its last car has passed while the player is in: the side line's signal turns red.
-		Assert.Equal(Green, Signal("Stage3/Point2/Signal1"));
-		Assert.Equal(Red, Signal("Stage3/Point2/Signal2"));
+		Assert.Equal(Green, Shown("Stage3/Point2/Signal1"));
+		Assert.Equal(Red, Shown("Stage3/Point2/Signal2"));
 		Assert.Contains("Stage3/Point2/GDpoint01: rail", Screen());
 		DriveTo(-700f);
-		Assert.Equal(Green, Signal("Stage3/Point2/Signal2"));
+		Assert.Equal(Green, Shown("Stage3/Point2/Signal2"));
 	}
 
 	[Fact]
@@ -96,7 +95,7 @@ public class Stage3Tests : Play
 		Run("tap GameController PointerDownAccelate", "wait 3");
 		Assert.Contains("Canvas/Message/Message5/Picture: message-gimmick-opposition", Screen());
 		DriveTo(-230f);
-		Assert.Equal("signal-yellow signal-off signal-yellow", Signal("Stage3/OppositionGimmick/GimmickSignal"));
+		Assert.Equal("signal-yellow signal-off signal-yellow", Shown("Stage3/OppositionGimmick/GimmickSignal"));
 		Run("wait 1.5");
 		Assert.Contains("Canvas/Message/Message0: check-gimmick", Screen());
 		Assert.Contains("Stage3/OppositionGimmick/PointSelect1: point-select-on", Screen());
@@ -207,8 +206,8 @@ public class Stage3Tests : Play
 		// its default and both signals green while the second car is still on the point.
 		while (ComX(Reverse) - 5.5f < -309f) Host.Step();
 		Assert.Contains("Stage3/Point3/GDpoint01: rail", Screen());
-		Assert.Equal(Green, Signal("Stage3/Point3/Signal1"));
-		Assert.Equal(Green, Signal("Stage3/Point3/Signal2"));
+		Assert.Equal(Green, Shown("Stage3/Point3/Signal1"));
+		Assert.Equal(Green, Shown("Stage3/Point3/Signal2"));
 		Assert.False(Com(Reverse).transform.Find("Train2").GetComponent<TrainStatus>().Crash);
 	}
 }

@@ -53,6 +53,8 @@ public class GameController : MonoBehaviour {
         Config.accelate = false;
         Config.brake = false;
         Config.back = false;
+        Config.playerEnterCnt = new int[27];
+        Config.comEnterCnt = new int[27];
         Config.SetInitData();
         
         // ステージ作成

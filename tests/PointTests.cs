@@ -42,4 +42,17 @@ public class PointTests : Play
 		DriveTo(-760f);
 		Assert.False(Car(5).GetComponent<TrainStatus>().Crash);
 	}
+
+	[Fact]
+	public void AfterACrashAtThePointAndARetryTheComputerTrainRunsOn()
+	{
+		Depart();
+		DriveTo(-902f);
+		Run("tap GameController ClickPointChange 2", "tap GameController PointerDownAccelate", "wait 11");
+		Run("tap GameController DoRetry", "wait 16");
+		ThroughThePoint();
+		DriveTo(-700f);
+		Run("wait 12");
+		Assert.True(GameObject.Find("ComTrain1").transform.Find("Train1").position.x > -800f);
+	}
 }

@@ -53,8 +53,8 @@ public class GameController : MonoBehaviour {
         Config.accelate = false;
         Config.brake = false;
         Config.back = false;
-        Config.playerEnterCnt = new int[27];
-        Config.comEnterCnt = new int[27];
+        System.Array.Clear(Config.playerEnterCnt, 0, Config.playerEnterCnt.Length);
+        System.Array.Clear(Config.comEnterCnt, 0, Config.comEnterCnt.Length);
         Config.SetInitData();
         
         // ステージ作成

@@ -26,7 +26,8 @@ public class ChangeSound : MonoBehaviour {
 	//引数と同じ番号の効果音が入っていたら、その音を再生
 	public void PlaySound (int soundId , bool loop = false) {
 
-		//ボリュームを戻しておく
+		//ボリュームを戻しておく（止めている途中ならその処理もやめる）
+		StopAllCoroutines();
 		_audioSource.volume = 1.0F;
 
 		//引数の要素番号が０かつ、前回がアイドリング音以外ならば発音しない
@@ -39,13 +40,16 @@ public class ChangeSound : MonoBehaviour {
 		if(Sounds[soundId]){
 		
 			//ループ音声の場合
+			// A looping sound plays as the source's clip, since one-shots ignore loop; a sound
+			// without loop ends the loop of the one before it.
+			_audioSource.loop = loop;
 			if(loop){
-				// loop is only ever set to true here and is cleared at the end of a fade.
-				_audioSource.loop = true;
+				_audioSource.clip = Sounds[soundId];
+				_audioSource.Play();
+			}else{
+				//再生
+				_audioSource.PlayOneShot(Sounds[soundId]);
 			}
-			
-			//再生
-			_audioSource.PlayOneShot(Sounds[soundId]);
 		}
 
 		//今回の番号を退避しておく
@@ -72,7 +76,7 @@ public class ChangeSound : MonoBehaviour {
 
 		for(int i = 1; i <= 10; i++){
 			// Ten steps of 0.1 every 0.07 s bring the volume from 1 to 0 in about 0.7 s. PlaySound
-			// resets it to 1.
+			// ends the fade and resets it to 1.
 			_audioSource.volume -= 0.1F;
 			yield return new WaitForSeconds(0.07F);
 		}

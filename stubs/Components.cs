@@ -29,11 +29,17 @@ namespace UnityEngine
 		public AudioClip clip;
 		public bool loop;
 		public float volume = 1f;
-		float _endTime = -1f;
+		float _endTime = -1f, _clipEndTime = -1f;
 
-		public bool isPlaying { get { return _endTime >= 0f && (loop || Time.time < _endTime); } }
+		// The clip given by Play repeats while loop is set; one-shots play once.
+		public bool isPlaying { get { return Time.time < _endTime || (_clipEndTime >= 0f && (loop || Time.time < _clipEndTime)); } }
 
-		public void Play() { PlayOneShot(clip); }
+		public void Play()
+		{
+			if (!clip) return;
+			_clipEndTime = Time.time + clip.length;
+			Host.Print("[sound] " + clip.name);
+		}
 
 		public void PlayOneShot(AudioClip clip)
 		{
@@ -42,7 +48,7 @@ namespace UnityEngine
 			Host.Print("[sound] " + clip.name);
 		}
 
-		public void Stop() { _endTime = -1f; }
+		public void Stop() { _endTime = _clipEndTime = -1f; }
 	}
 
 	public class Camera : Behaviour

@@ -61,7 +61,12 @@ public class JobTests : Play
 		Assert.Contains("Canvas/Control/Back: back-off", Screen());
 		Run("wait 2");
 		Assert.Contains("Canvas/Display/Speed: 30", Screen());
-		Run("tap GameController PointerDownBrake", "wait 2", "tap GameController PointerUpBrake");
+		// The brake's sound (2 s) goes on while the brake is held and fades out when it is let go.
+		AudioSource body = GameObject.FindWithTag("TrainRoot").GetComponent<TrainMain>().Sounds[0].GetComponent<AudioSource>();
+		Run("tap GameController PointerDownBrake", "wait 3");
+		Assert.True(body.isPlaying);
+		Run("tap GameController PointerUpBrake", "wait 1");
+		Assert.False(body.isPlaying);
 		Assert.Contains("Canvas/Display/Speed: 0", Screen());
 		Run("tap GameController PointerDownBack", "wait 1");
 		Assert.Contains("Canvas/Control/Accelerate: accelerate-off", Screen());

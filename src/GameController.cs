@@ -109,7 +109,7 @@ public class GameController : MonoBehaviour {
         }
         // Camera設定
         for (var i = 1; i < _camera.Length; i++){
-            _camera[i].SetActive(false);
+            if (_camera[i]) _camera[i].SetActive(false);
         }
         
         // メッセージ設定
@@ -473,7 +473,7 @@ public class GameController : MonoBehaviour {
 
     public IEnumerator ShowMessageLimitTime(int messNo, float time){
         // メッセージは同時に表示しない
-        if (CheckShowMessage(messNo)){
+        while (CheckShowMessage(messNo)){
             yield return null;
         }
         
@@ -484,7 +484,7 @@ public class GameController : MonoBehaviour {
 
     public IEnumerator ShowMessageBox(float time,bool slow = false){
         // メッセージは同時に表示しない
-        if (CheckShowMessage(5)){
+        while (CheckShowMessage(5)){
             yield return null;
         }
        

@@ -45,6 +45,12 @@ public class TrackTests : Play
 		Run("tap GameController ClickCameraChange");
 		Assert.Contains("TrainRoot/CameraBase: camera", Screen());
 		Assert.DoesNotContain("CameraTrace", Screen());
+		// With the trace camera as its sky view, a stage starts without relay cameras too.
+		UnityEngine.SceneManagement.SceneManager.LoadScene("Stage2");
+		GameObject.FindWithTag("ChukeiCameras").SetActive(false);
+		Run("wait 14");
+		Assert.Contains("TrainRoot/CameraTrace: camera", Screen());
+		Assert.Contains("Canvas/Start/StartSign: start", Screen());
 	}
 
 	[Fact]

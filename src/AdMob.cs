@@ -45,7 +45,7 @@ public class AdMob : MonoBehaviour {
 #endif	
 		Debug.Log("****** adUnitId ******* " + adUnitId);
 		
-		if(is_close_interstitial == true)
+		if(interstitial != null)
 		{
 			interstitial.Destroy();
 		}

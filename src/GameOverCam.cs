@@ -88,15 +88,15 @@ public class GameOverCam : MonoBehaviour {
 		float posY = 0.0F;
 		float posZ = 0.0F;
 
-		//Rayを作成
+		//Rayを作成（何にも当たらなければ上昇中止）
+		_objectBool = false;
 		if (Physics.Raycast ( transform.position, transform.forward, out hit, 1500.0F, layerMask )) {
 		
 			//オブジェクトまでの距離が１０以下
 			if(hit.distance <= 10.0F){
 				//オブジェクトが前方にある場合カメラを上昇させる
 				_objectBool = true;
-				// 0.2 × 100 × deltaTime is about 0.33 units per frame at 60 fps. If the ray hits
-				// nothing at all, _objectBool keeps its previous value.
+				// 0.2 × 100 × deltaTime is about 0.33 units per frame at 60 fps.
 				posY = 0.2F * (100.0F * Time.deltaTime);
 	
 			} else {

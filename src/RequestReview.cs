@@ -1,5 +1,5 @@
 /*
- * Calls the native remind_ function everywhere except in the macOS Unity editor.
+ * Calls the native remind_ function on iOS, the only place where the internal library holds it.
  */
 using System.Runtime.InteropServices;
 using UnityEngine;
@@ -9,7 +9,7 @@ public class RequestReview
 	[DllImport ("__Internal")]
 	private static extern void remind_();
 	public static void remind(){
-		if(Application.platform != RuntimePlatform.OSXEditor)
+		if(Application.platform == RuntimePlatform.IPhonePlayer)
 		{
 			remind_();
 		}

@@ -18,11 +18,13 @@ public class quakeST : MonoBehaviour {
     private float viewTime;
     public int yure;
     float quakeX;
+    Vector3 terrainPos;
 
     // Use this for initialization
     void Start()
     {
         terrainST = GameObject.Find("Chikei");
+        terrainPos = terrainST.transform.localPosition;
         quakeX = 0.0f;
 
         yureLV1 = 400.0f;
@@ -52,7 +54,7 @@ public class quakeST : MonoBehaviour {
             }
         }
         quakeX = Mathf.Sin(Time.time * 15.0f) / yureLV1;
-        // Offsets add onto the current position each frame rather than onto a stored origin.
-        terrainST.transform.localPosition = new Vector3(terrainST.transform.localPosition.x + quakeX, terrainST.transform.localPosition.y, terrainST.transform.localPosition.z + quakeX/2.0f);
+        // Offsets are taken from the position the ground had at the start.
+        terrainST.transform.localPosition = new Vector3(terrainPos.x + quakeX, terrainPos.y, terrainPos.z + quakeX/2.0f);
     }
 }

@@ -37,7 +37,8 @@ public class RunTests : Play
 	public void EarthquakeShakesTheGround()
 	{
 		Depart();
-		Run("wait 100");
+		while (Shown("Canvas/Message/Message7") == null) Host.Step();
+		Run("wait 10");
 		Assert.NotEqual(0f, GameObject.Find("Chikei").transform.position.x);
 	}
 

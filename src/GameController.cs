@@ -108,9 +108,7 @@ public class GameController : MonoBehaviour {
             _canvas[i].SetActive(false);
         }
         // Camera設定
-        for (var i = 1; i < _camera.Length; i++){
-            if (_camera[i]) _camera[i].SetActive(false);
-        }
+        ActiveOffObject(_camera);
         
         // メッセージ設定
         MesStatus = new bool[Messages.Length];

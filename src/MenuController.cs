@@ -79,7 +79,7 @@ public class MenuController : MonoBehaviour {
         for (var i = 0; i <= _missionCnt; i++){
             if (_page >= 2){
                 // くりさげ + 表示
-                missionNum = i + (_page - 1) + (_page - 1) * _missionCnt;
+                missionNum = i + (_page - 1) * (_missionCnt + 1);
             }else{
                 missionNum = i + (_page - 1) * _missionCnt;
             }
@@ -100,7 +100,7 @@ public class MenuController : MonoBehaviour {
     public void OnPlay(int id){
         SoundEffect();
         if (_page >= 2){
-            Config.stageId = (_page - 1) * _missionCnt + id + (_page - 1);
+            Config.stageId = (_page - 1) * (_missionCnt + 1) + id;
         }else{
             Config.stageId = (_page - 1) * _missionCnt + id;
         }

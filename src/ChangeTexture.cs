@@ -17,7 +17,7 @@ public class ChangeTexture : MonoBehaviour {
 	//画像オブジェクト番号とテクスチャ番号で指定して変更する
 	public void Change (int imageId ,int textureId) {
 
-		Images[imageId].GetComponent<RawImage>().texture = Texture[textureId] as Texture;
+		Images[imageId].GetComponent<RawImage>().texture = Texture[textureId];
 
 	}
 }

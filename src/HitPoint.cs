@@ -59,7 +59,6 @@ public class HitPoint : MonoBehaviour {
 
 			if( other.GetComponent<PassCheckStatus>().PassCheckType == Config.PassCheckType.Front ){
 				_trainFrontRear = 1;
-				_trainFrontRear = 1;
 				
 				//後ろ
 			} else if( other.GetComponent<PassCheckStatus>().PassCheckType == Config.PassCheckType.Rear 

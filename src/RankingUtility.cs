@@ -59,11 +59,8 @@ public class RankingUtility
 			            
 			            foreach (IAchievement a in achievements)
 			            {
-				            double x = a.percentCompleted;
-				            bool y = a.completed;
-				            String id = a.id;
 				            // If an id repeats, the last achievement with that id is kept.
-				            dic[id] = a;
+				            dic[a.id] = a;
 			            }
 			            
 			            currentAchivements = achievements;

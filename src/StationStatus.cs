@@ -62,7 +62,7 @@ public class StationStatus : MonoBehaviour {
 		}
 
 		//最初の止まるのみ適用（配置駅じゃない）すでにON稼働中の物は無視する
-		if(StartStation && (int)Config.gameMode == (int)Config.GameMode.LEARNING){
+		if(StartStation && Config.gameMode == (int)Config.GameMode.LEARNING){
 			if(Stopper){
 				Stopper.SetActive(true);
 			}

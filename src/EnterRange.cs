@@ -38,7 +38,7 @@ public class EnterRange : MonoBehaviour {
 
 		if (Config.playerEnterCnt [_pointChange.SelectPointId] >= 1
 		    || Config.comEnterCnt [_pointChange.SelectPointId] >= 1) {
-			_pointChange.ChangeSignalSign (3);
+			_pointChange.ChangeSignalSign ((int)Config.SignalName.Stop);
 		}
 	}
 
@@ -72,7 +72,7 @@ public class EnterRange : MonoBehaviour {
 		}
 		if (Config.playerEnterCnt [_pointChange.SelectPointId] == 0
 		    && Config.comEnterCnt [_pointChange.SelectPointId] == 0) {
-			_pointChange.ChangeSignalSign (1);
+			_pointChange.ChangeSignalSign ((int)Config.SignalName.Forward);
 			_pointChange.ResetPassCnt ();
 		}
 	}

@@ -119,9 +119,9 @@ public class PointChange : MonoBehaviour {
 		}
 		int sig;
 		if (EnterCnt >= 1) {
-			sig = 3;
+			sig = (int)Config.SignalName.Stop;
 		} else {
-			sig = 1;
+			sig = (int)Config.SignalName.Forward;
 		}
 		for(int i = 1; i < Signals.Length; i++){
 			ChangeSignal(i, sig);

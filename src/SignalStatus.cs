@@ -41,7 +41,7 @@ public class SignalStatus : MonoBehaviour {
 		OffHalo();
 
 		switch (SignalId) {
-		case 1:
+		case (int)Config.SignalName.Forward:
 			_matColor[1] = 0;
 			_matColor[2] = 1;
 			_matColor[3] = 0;
@@ -50,7 +50,7 @@ public class SignalStatus : MonoBehaviour {
 
 			break;
 			//黄信号
-		case 2:
+		case (int)Config.SignalName.Caution:
 			_matColor[1] = 2;
 			_matColor[2] = 0;
 			_matColor[3] = 2;
@@ -58,7 +58,7 @@ public class SignalStatus : MonoBehaviour {
 			Halo[1].SetActive(true);
 			Halo[4].SetActive(true);
 			break;
-		case 3:
+		case (int)Config.SignalName.Stop:
 			_matColor[1] = 0;
 			_matColor[2] = 3;
 			_matColor[3] = 0;

@@ -160,7 +160,7 @@ public class StationCheck : MonoBehaviour {
 			
 			//ホーム有の次の駅でのシグナルを点灯
 			 _gameCont.SignalCheck = _signal;
-			_gameCont.ChangeColorId = 1;
+			_gameCont.ChangeColorId = (int)Config.SignalName.Forward;
 		}
 		
 		//ホームの端でブレーキをかけないようにする

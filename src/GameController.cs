@@ -34,7 +34,7 @@ public class GameController : MonoBehaviour {
     private float _quakeTime;
     private float _quakeLimitTime;
     private int _quakeProcess;
-    private AdMob _admov;
+    private AdMob _adMob;
     private bool _noDriver;
     private int _skyCamId;
 
@@ -78,7 +78,7 @@ public class GameController : MonoBehaviour {
         _changeSoundBody = _trainSounds[0].GetComponent<ChangeSound>();
         _changeVoice = _trainSounds[1].GetComponent<ChangeSound>();
         _horn = _trainSounds[2].GetComponent<AudioSource>();
-        _admov = GameObject.Find("Ad").GetComponent<AdMob>();
+        _adMob = GameObject.Find("Ad").GetComponent<AdMob>();
         _score = 0;
         _buttonActive = new bool[3];
 
@@ -362,7 +362,7 @@ public class GameController : MonoBehaviour {
       	_trainMain.DestroyJointGameOver();
         ChangeGameOverCamera();
         yield return new WaitForSeconds(5f);
-        _admov.OnBannerClose();
+        _adMob.OnBannerClose();
         CheckShowMovie();
     }
 
@@ -395,18 +395,18 @@ public class GameController : MonoBehaviour {
     }
 
     public void OnClickMovie(){
-        _admov.GetComponent<MyV4VC>().PlayV4VCAd(_admov.GetComponent<MyV4VC>().ZoneId, false, false);
+        _adMob.GetComponent<MyV4VC>().PlayV4VCAd(_adMob.GetComponent<MyV4VC>().ZoneId, false, false);
     }
 
     private void ChangeGameOverCamera()
     {
         ActiveOffObject(_camera);
-        var _train0 = GameObject.FindWithTag("TrainRoot").transform.FindChild("Train1").gameObject;
+        var train1 = GameObject.FindWithTag("TrainRoot").transform.FindChild("Train1").gameObject;
 
         _camera[3].transform.position = new Vector3(
-            _train0.transform.position.x + 10f,
-            _train0.transform.position.y + 50f,
-            _train0.transform.position.z + 10f
+            train1.transform.position.x + 10f,
+            train1.transform.position.y + 50f,
+            train1.transform.position.z + 10f
         );
         _camera[3].SetActive(true);
     }
@@ -584,13 +584,13 @@ public class GameController : MonoBehaviour {
 
     public void DoRetry(){
         Config.retry = true;
-        _admov.OnBannerClose();
+        _adMob.OnBannerClose();
         var active = SceneManager.GetActiveScene().name;
         GetComponent<LoadingScene>().LoadByName(active);
     }
 
     public void MoveMenu(){
-        _admov.OnBannerClose();
+        _adMob.OnBannerClose();
         GameObject.Find("LoadingScene").GetComponent<LoadingScene>().LoadByName("Menu");
     }
     

@@ -18,8 +18,8 @@ public class SujiApp : MonoBehaviour {
 	}
 	
 
-	public void SujiSTS (int a) {
-		string sujiData = a.ToString();
+	public void SujiSTS (int number) {
+		string sujiData = number.ToString();
 		
 		// 数字の更新処理
 		for (int i = 1; i <= Counts; i++) {
@@ -76,8 +76,8 @@ public class SujiApp : MonoBehaviour {
 		return texObj;
 	}
 
-	public void hyouki (int a) {
-		SujiSTS(a);
+	public void hyouki (int number) {
+		SujiSTS(number);
 	}
 
 }

@@ -14,7 +14,7 @@ public class quakeST : MonoBehaviour {
     public float yureMAX;
 
     public GameObject obj;
-    private float derailedStartTime;
+    private float holdStartTime;
     private float viewTime;
     public int yure;
     float quakeX;
@@ -39,14 +39,14 @@ public class quakeST : MonoBehaviour {
 
         if (yureLV1 > yureMAX && yure==0) { yureLV1 -= 1.0f * (40.0f * Time.deltaTime); }
         else if (yure == 0) { yure = 1;
-            derailedStartTime = Time.timeSinceLevelLoad;
+            holdStartTime = Time.timeSinceLevelLoad;
         }
 
         if (yureLV1 < 400.0f && yure==2) { yureLV1 += 1.0f * (60.0f * Time.deltaTime); }
         else if (yure == 2) {  Destroy(gameObject);
         }
 
-        if (Time.timeSinceLevelLoad - derailedStartTime >= 10.0f)
+        if (Time.timeSinceLevelLoad - holdStartTime >= 10.0f)
         {
              if (yure == 1)
             { yure = 2;
